@@ -5,7 +5,7 @@ namespace WuxiaSaveEditor.Wuxia
     /// <summary>
     /// Maps the stored difficulty values "0" to "3" to their display labels.
     /// </summary>
-    public class BattleDifficultyTypeConverter : DictionaryTypeConverter
+    public class BattleDifficultyTypeConverter : Custom.DictionaryTypeConverter
     {
         public BattleDifficultyTypeConverter()
         {

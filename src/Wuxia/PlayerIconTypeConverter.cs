@@ -5,7 +5,7 @@ namespace WuxiaSaveEditor.Wuxia
     /// <summary>
     /// Icon 1 has its own id; icons 2 to 6 are 900000 + i, e.g. icon 3 is "900003".
     /// </summary>
-    public class PlayerIconTypeConverter : DictionaryTypeConverter
+    public class PlayerIconTypeConverter : Custom.DictionaryTypeConverter
     {
         public PlayerIconTypeConverter()
         {

@@ -5,7 +5,7 @@ namespace WuxiaSaveEditor.Wuxia
     /// <summary>
     /// Keys are the model names stored in the save; values are what the grid shows.
     /// </summary>
-    public class PlayerModelTypeConverter : DictionaryTypeConverter
+    public class PlayerModelTypeConverter : Custom.DictionaryTypeConverter
     {
         public PlayerModelTypeConverter()
         {

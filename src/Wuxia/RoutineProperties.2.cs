@@ -11,7 +11,7 @@ namespace WuxiaSaveEditor.Wuxia {
         public RoutineProperties(JArray coreProperties,
             string name,
             string propertyName)
-            : base(coreProperties, name, null) {
+            : base(coreProperties, name) {
 
             _propertyName = propertyName;
         }
