@@ -29,6 +29,9 @@ namespace WuxiaSaveEditor
         public MainForm()
         {
             InitializeComponent();
+            // Mono's PropertyGrid brings a ContextMenu of its own, which is shown before
+            // contextMenuRemove; on Windows it is already empty.
+            pgSave.ContextMenu = null;
         }
 
         private void MainForm_Load(object sender, EventArgs e)
@@ -292,25 +295,28 @@ namespace WuxiaSaveEditor
 
         private void tsMenuItemAddEx_Click(object sender, EventArgs e)
         {
+            // The row is read before the notice: under Mono a modal box rebuilds the grid, and its
+            // selection with it.
+            var selected = pgSave.SelectedGridItem.Value;
             // The flag is static, so this notice appears once per process.
             if (_firstUseExFunction)
             {
                 _message("高级功能可能对游戏产生不可预知的影响,请做好备份,谨慎使用.");
                 _firstUseExFunction = false;
             }
-            if (pgSave.SelectedGridItem.Value is Wuxia.RoutineProperties<Wuxia.RoutineProperty>)
+            if (selected is Wuxia.RoutineProperties<Wuxia.RoutineProperty>)
             {
-                var routineProperties = pgSave.SelectedGridItem.Value as Wuxia.RoutineProperties<Wuxia.RoutineProperty>;
+                var routineProperties = selected as Wuxia.RoutineProperties<Wuxia.RoutineProperty>;
                 _addRoutine(routineProperties, Wuxia.RoutineSaveObject.GetAllEx(), true);
             }
-            if (pgSave.SelectedGridItem.Value is Wuxia.RoutineProperties<Wuxia.NeigongProperty>)
+            if (selected is Wuxia.RoutineProperties<Wuxia.NeigongProperty>)
             {
-                var routineProperties = pgSave.SelectedGridItem.Value as Wuxia.RoutineProperties<Wuxia.NeigongProperty>;
+                var routineProperties = selected as Wuxia.RoutineProperties<Wuxia.NeigongProperty>;
                 _addNeigong(routineProperties, Wuxia.NeigongSaveObject.GetAllEx(), true);
             }
-            if (pgSave.SelectedGridItem.Value is Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>)
+            if (selected is Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>)
             {
-                var TeamProperties = pgSave.SelectedGridItem.Value as Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
+                var TeamProperties = selected as Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
                 _addTeamMember(TeamProperties, Wuxia.TeamMemberSaveObject.GetAllEx());
             }
         }
