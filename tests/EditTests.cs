@@ -30,12 +30,6 @@ namespace WuxiaSaveEditor.Tests
             return row.PropertyDescriptor.Converter.ConvertToString((ITypeDescriptorContext)row, row.Value);
         }
 
-        static JObject Save(GameFolder game)
-        {
-            game.Field<ToolStripButton>("tsbSave").PerformClick();
-            return game.ReadSave(0);
-        }
-
         [Fact]
         public void BasicAttributesStoreTheChosenKeyInTheirOwnType()
         {
@@ -51,7 +45,7 @@ namespace WuxiaSaveEditor.Tests
                 Type(game.Select("1.基本属性", "天赋2"), "武学奇才");
                 Type(game.Select("1.基本属性", "天赋3"), "带头大哥");
                 Type(game.Select("1.基本属性", "战斗难度"), "一代宗师");
-                var json = Save(game);
+                var json = game.SaveSlot0();
                 Assert.Equal("萧十一500", (string)json["m_strPlayerLastName"] + json["m_strPlayerName"] + json["m_iMoney"]);
                 Assert.Equal(new JValue("900003"), json["m_PlayerIconID"]);
                 Assert.Equal(new JValue("TL_eastxi"), json["m_strModelName"]);
@@ -104,9 +98,9 @@ namespace WuxiaSaveEditor.Tests
                 var year = Assert.Throws<Exception>(() => Type(game.Select("2.年月时间", "年份"), "0"));
                 Assert.Equal("年份数字必须大于0", year.Message);
                 Type(game.Select("2.年月时间", "年份"), "1");
-                Assert.Equal(3, (int)Save(game)["m_iPlayBout"]);
+                Assert.Equal(3, (int)game.SaveSlot0()["m_iPlayBout"]);
                 Type(game.Select("2.年月时间", "年份"), "7");
-                Assert.Equal(1, (int)Save(game)["m_iPlayBout"]);
+                Assert.Equal(1, (int)game.SaveSlot0()["m_iPlayBout"]);
 
                 foreach (var month in new[] { "0", "13" })
                 {
@@ -117,7 +111,7 @@ namespace WuxiaSaveEditor.Tests
                 Type(game.Select("2.年月时间", "月份[1-12]"), "8");
                 Type(game.Select("2.年月时间", "月内间隔"), "月底");
                 Type(game.Select("2.年月时间", "时刻"), "辰时");
-                var json = Save(game);
+                var json = game.SaveSlot0();
                 Assert.Equal("7 8 2 1 4 5 8", string.Join(" ", json["m_iYear"], json["m_iMonth"], json["m_iSeason"], json["m_iPlayBout"],
                                                             json["m_iMonthInterval"], json["m_iNowTime"], json["m_fNowTime"]));
                 Assert.Equal(12, game.Select("2.年月时间", "时刻").PropertyDescriptor.Converter.GetStandardValues().Count);
@@ -132,7 +126,7 @@ namespace WuxiaSaveEditor.Tests
                 game.Load(0);
                 Type(game.Select("3.基础能力", "攻击力"), "120");
                 Type(game.Select("3.基础能力", "防御力"), "90");
-                var json = Save(game);
+                var json = game.SaveSlot0();
                 Assert.Equal("120 90", json["m_iAttack"] + " " + json["m_iDefense"]);
             }
         }
@@ -150,7 +144,7 @@ namespace WuxiaSaveEditor.Tests
                 Type(game.Select("4.侠客能力", "专业", "厨艺", "经验"), "77");
                 Type(game.Select("4.侠客能力", "专业", "厨艺", "最大值"), "88");
                 Type(game.Select("4.侠客能力", "基本属性", "内力", "现值"), "55");
-                var groups = Save(game)["m_PropertyGroupsNodeList"];
+                var groups = game.SaveSlot0()["m_PropertyGroupsNodeList"];
                 var cooking = groups[3]["m_GroupsNodwList"][8];
                 Assert.Equal("66 77 88", cooking["m_iValue"] + " " + cooking["m_iExp"] + " " + cooking["m_iMax"]);
                 Assert.Equal(55, (int)groups[0]["m_GroupsNodwList"][6]["m_iValue"]);
@@ -170,7 +164,7 @@ namespace WuxiaSaveEditor.Tests
                 Assert.Equal("等级必须为1-10", level.Message);
                 Type(game.Select("6.武功心法", "心法", "养气诀", "等级"), "10");
                 Type(game.Select("6.武功心法", "心法", "养气诀", "经验"), "4321");
-                var json = Save(game);
+                var json = game.SaveSlot0();
                 Assert.Equal("5 9", json["m_BackpackList"][0]["m_iAmount"] + " " + json["m_BackpackList"][1]["m_iAmount"]);
                 Assert.Equal(2, (int)json["m_PlayerRoutineNodeList"][1]["m_iLV"]);
                 Assert.Equal("10 4321", json["m_PlayerNeigongNodeList"][1]["m_iLV"] + " " + json["m_PlayerNeigongNodeList"][1]["m_iAccumulationExp"]);
@@ -188,7 +182,7 @@ namespace WuxiaSaveEditor.Tests
                 Assert.Equal("人际关系数值为[-1,100]", error.Message);
                 Type(game.Select("7.人际关系", "NPC友好度", "赵雅儿"), "-1");
                 Type(game.Select("7.人际关系", "NPC友好度", "100999"), "100");
-                var npcs = Save(game)["m_NpcFriendlyNodeList"];
+                var npcs = game.SaveSlot0()["m_NpcFriendlyNodeList"];
                 Assert.Equal("60 -1 100", string.Join(" ", npcs.Select(n => n["m_iFriendly"])));
             }
         }

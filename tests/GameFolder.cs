@@ -77,6 +77,15 @@ namespace WuxiaSaveEditor.Tests
             return (Wuxia.SaveObject)Field<PropertyGrid>("pgSave").SelectedObject;
         }
 
+        /// <summary>
+        /// Clicks 保存存盘, answered by Confirm, and reads slot 0's save file back.
+        /// </summary>
+        public JObject SaveSlot0()
+        {
+            Field<ToolStripButton>("tsbSave").PerformClick();
+            return ReadSave(0);
+        }
+
         public T Field<T>(string name)
         {
             return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);

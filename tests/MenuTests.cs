@@ -13,12 +13,6 @@ namespace WuxiaSaveEditor.Tests
     /// </summary>
     public class MenuTests
     {
-        static JObject Save(GameFolder game)
-        {
-            game.Field<ToolStripButton>("tsbSave").PerformClick();
-            return game.ReadSave(0);
-        }
-
         static string Offered(GameFolder game, params string[] labels)
         {
             game.Select(labels);
@@ -68,7 +62,7 @@ namespace WuxiaSaveEditor.Tests
                 game.Confirm = true;
                 game.Select("5.人物属性", "行囊", "桂花糕");
                 game.Click("tsMenuItemRemove");
-                var backpack = Save(game)["m_BackpackList"];
+                var backpack = game.SaveSlot0()["m_BackpackList"];
                 Assert.Equal(new[] { 10001, 10002 }, backpack.Select(i => (int)i["_ItemDataNode"]["m_iItemID"]));
                 var added = Wuxia.ItemSaveObject.GetAll()[1].ToJson();
                 Assert.True(JToken.DeepEquals(added, backpack[1]));
@@ -87,7 +81,7 @@ namespace WuxiaSaveEditor.Tests
                 game.Picks.Enqueue(new[] { 0, 2 });
                 game.Click("tsMenuItemAdd");
                 Assert.Equal("你已经获得[初入江湖]了,不能重复添加", game.Messages.Single());
-                Assert.Equal(new[] { 1, 3 }, Save(game)["m_TitleIDList"].Select(t => (int)t));
+                Assert.Equal(new[] { 1, 3 }, game.SaveSlot0()["m_TitleIDList"].Select(t => (int)t));
                 Assert.Equal("常为百姓打抱不平", game.Select("5.人物属性", "头衔", "行侠仗义").Value);
             }
         }
@@ -117,7 +111,7 @@ namespace WuxiaSaveEditor.Tests
                     game.Click("tsMenuItemAddEx");
                 }
                 Assert.Single(game.Messages, "高级功能可能对游戏产生不可预知的影响,请做好备份,谨慎使用.");
-                var routines = Save(game)["m_PlayerRoutineNodeList"];
+                var routines = game.SaveSlot0()["m_PlayerRoutineNodeList"];
                 Assert.Equal("1001:2:120 1003:1:0 2001:10:100000 2002:10:100000",
                              string.Join(" ", routines.Select(r => r["m_iRoutineID"] + ":" + r["m_iLV"] + ":" + r["m_iAccumulationExp"])));
             }
@@ -142,7 +136,7 @@ namespace WuxiaSaveEditor.Tests
                 game.Picks.Enqueue(new[] { 0, 1, 2 });
                 game.Click("tsMenuItemAdd");
                 Assert.Equal(new[] { "你已经学会[吐纳术],不能重复添加", "功体心法最多只能99个,请删除一个再添加." }, game.Messages.Skip(2));
-                neigongs = (JArray)Save(game)["m_PlayerNeigongNodeList"];
+                neigongs = (JArray)game.SaveSlot0()["m_PlayerNeigongNodeList"];
                 Assert.Equal(99, neigongs.Count);
                 Assert.True(JToken.DeepEquals(Wuxia.NeigongSaveObject.GetAll()[1].ToJson(false), neigongs.Last()));
                 Assert.Equal("养气诀:1:0", neigongs.Last()["m_strNeigongName"] + ":" + neigongs.Last()["m_iLV"] + ":" + neigongs.Last()["m_iAccumulationExp"]);
@@ -172,7 +166,7 @@ namespace WuxiaSaveEditor.Tests
                 game.Picks.Enqueue(new[] { 1 });
                 game.Click("tsMenuItemAdd");
                 Assert.Equal("[荆棘]已经是你的队友了,不能重复添加", game.Messages.Last());
-                Assert.Equal(new[] { 100000, 100015, 100016, 100092, 100098 }, Save(game)["m_teamMemberList"].Select(t => (int)t));
+                Assert.Equal(new[] { 100000, 100015, 100016, 100092, 100098 }, game.SaveSlot0()["m_teamMemberList"].Select(t => (int)t));
 
                 var team = (JArray)game.Field<JObject>("_currentSaveObject")["m_teamMemberList"];
                 for (int id = 1; team.Count < 10; id++)
@@ -181,7 +175,7 @@ namespace WuxiaSaveEditor.Tests
                 game.Picks.Enqueue(new[] { 2 });
                 game.Click("tsMenuItemAdd");
                 Assert.Equal("队友最多只能10个,请踢出一个再添加.", game.Messages.Last());
-                Assert.Equal(10, Save(game)["m_teamMemberList"].Count());
+                Assert.Equal(10, game.SaveSlot0()["m_teamMemberList"].Count());
             }
         }
     }
