@@ -81,14 +81,12 @@ namespace WuxiaSaveEditor.Tests
             {
                 var save = game.Load(0);
                 save.Money = 99999;
-                game.Field<ToolStripButton>("tsbSave").PerformClick();
-                Assert.Equal(99999, (int)game.ReadSave(0)["m_iMoney"]);
+                Assert.Equal(99999, (int)game.SaveSlot0()["m_iMoney"]);
                 Assert.Equal("存盘文件保存成功,请在游戏中载入该记录.", game.Messages.Last());
 
                 game.Confirm = false;
                 save.Money = 1;
-                game.Field<ToolStripButton>("tsbSave").PerformClick();
-                Assert.Equal(99999, (int)game.ReadSave(0)["m_iMoney"]);
+                Assert.Equal(99999, (int)game.SaveSlot0()["m_iMoney"]);
             }
         }
 
