@@ -101,8 +101,11 @@ namespace WuxiaSaveEditor
                 return;
             }
             _currentSaveFileName = file.Path;
-            // The grid is cleared first so a failed load shows no data from an earlier save.
+            // The grid, the save data and Save are cleared first, so a failed load shows no data
+            // from an earlier save and cannot write it over this file.
             pgSave.SelectedObject = null;
+            _currentSaveObject = null;
+            tsbSave.Enabled = false;
             try
             {
                 var saveData = File.ReadAllText(_currentSaveFileName);
@@ -342,6 +345,7 @@ namespace WuxiaSaveEditor
                 // The grid is refreshed once after all picks rather than after each add.
                 pgSave.Refresh();
             }
+            form.Dispose();
         }
 
         private void _addNeigong(Wuxia.RoutineProperties<Wuxia.NeigongProperty> routineProperties, Wuxia.NeigongSaveObject[] data, bool advanced)
@@ -370,6 +374,7 @@ namespace WuxiaSaveEditor
                 }
                 pgSave.Refresh();
             }
+            form.Dispose();
         }
 
         private void _addTeamMember(Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty> team, Wuxia.TeamMemberSaveObject[] data)
@@ -397,6 +402,7 @@ namespace WuxiaSaveEditor
                 }
                 pgSave.Refresh();
             }
+            form.Dispose();
         }
 
         private void _addItem(Custom.ArrayTypeDescriptor<Wuxia.ItemProperty> team, Wuxia.ItemSaveObject[] data)
@@ -420,6 +426,7 @@ namespace WuxiaSaveEditor
                 }
                 pgSave.Refresh();
             }
+            form.Dispose();
         }
 
         private void _addTitle(Custom.ArrayTypeDescriptor<Wuxia.TitleProperty> team, Wuxia.TitleSaveObject[] data)
@@ -440,6 +447,7 @@ namespace WuxiaSaveEditor
                 }
                 pgSave.Refresh();
             }
+            form.Dispose();
         }
 
         private bool _confirm(string text)
@@ -454,7 +462,7 @@ namespace WuxiaSaveEditor
         {
             MessageBox.Show(text, "信息",
                             MessageBoxButtons.OK,
-                            MessageBoxIcon.Warning);
+                            MessageBoxIcon.Information);
         }
 
         private void _warning(string text)

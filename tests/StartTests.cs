@@ -57,7 +57,7 @@ namespace WuxiaSaveEditor.Tests
         }
 
         [Fact]
-        public void AMissingOrBrokenSaveShowsTheErrorAndAnEmptyGrid()
+        public void AMissingOrBrokenSaveShowsTheErrorAndAnEmptyGridAndIsNotSaved()
         {
             using (var game = new GameFolder())
             {
@@ -71,6 +71,15 @@ namespace WuxiaSaveEditor.Tests
                     Assert.Null(game.Field<PropertyGrid>("pgSave").SelectedObject);
                 }
                 Assert.Equal(2, game.Messages.Count(m => m.StartsWith("无法加载存盘文件,文件无法找到或者已经损坏:")));
+            }
+            // After a good load, choosing a broken save leaves nothing to write over it.
+            using (var game = new GameFolder())
+            {
+                game.Load(0);
+                File.WriteAllText(game.SaveFile(2), "[1,");
+                game.Field<ToolStripComboBox>("tscbSaveList").SelectedIndex = 1;
+                game.Field<ToolStripButton>("tsbSave").PerformClick();
+                Assert.Equal("[1,", File.ReadAllText(game.SaveFile(2)));
             }
         }
 
