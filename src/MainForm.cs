@@ -172,17 +172,17 @@ namespace WuxiaSaveEditor
             // Single item and member rows are recognised by their PropertyDescriptor, while
             // routines are recognised by the row's Value.
             bool canRemoveItem = item.PropertyDescriptor is Wuxia.ItemProperty;
-            bool canRemoveMember = item.Value is Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
-            bool canAddMember = item.PropertyDescriptor is Wuxia.TeamMemberProperty;
+            bool canAddMember = item.Value is Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
+            bool canRemoveMember = item.PropertyDescriptor is Wuxia.TeamMemberProperty;
             bool canAddTitle = item.Value is Custom.ArrayTypeDescriptor<Wuxia.TitleProperty>;
             // The menu opens only on rows the handlers below can act on. Any other row cancels it.
             if (item != null && (canRemoveRoutine || canAddRoutine || canAddNeigong || canRemoveItem || canAddItem || canRemoveMember || canAddMember || canAddTitle))
             {
                 // Remove shows on a single routine, item or team-member row. Add shows on the list
                 // nodes.
-                tsMenuItemRemove.Visible = canRemoveRoutine || canRemoveItem || canAddMember;
-                tsMenuItemAdd.Visible = canAddRoutine || canAddNeigong || canRemoveMember || canAddItem || canAddTitle;
-                tsMenuItemAddEx.Visible = canAddRoutine || canAddNeigong || canRemoveMember;
+                tsMenuItemRemove.Visible = canRemoveRoutine || canRemoveItem || canRemoveMember;
+                tsMenuItemAdd.Visible = canAddRoutine || canAddNeigong || canAddMember || canAddItem || canAddTitle;
+                tsMenuItemAddEx.Visible = canAddRoutine || canAddNeigong || canAddMember;
                 return;
             }
             e.Cancel = true;
@@ -196,7 +196,7 @@ namespace WuxiaSaveEditor
                 var routine = pgSave.SelectedGridItem.Value as Wuxia.RoutineBaseProperty;
                 if (pgSave.SelectedGridItem.Parent.Value is Wuxia.RoutineProperties<Wuxia.RoutineProperty>)
                 {
-                    var routineproperties = pgSave.SelectedGridItem.Parent.Value as Wuxia.RoutineProperties<Wuxia.RoutineProperty>;
+                    var routineProperties = pgSave.SelectedGridItem.Parent.Value as Wuxia.RoutineProperties<Wuxia.RoutineProperty>;
                     // The routine in use, m_iRoutineID, cannot be removed. IDs are compared as
                     // strings.
                     if (routine.Id == _currentSaveObject["m_iRoutineID"].ToString())
@@ -205,7 +205,7 @@ namespace WuxiaSaveEditor
                     }
                     else if (_confirm("请再次确认是否要删除武功: " + routine.Name))
                     {
-                        routineproperties.Remove(routine.JsonObject);
+                        routineProperties.Remove(routine.JsonObject);
                         pgSave.Refresh();
                     }
                 }
@@ -214,7 +214,7 @@ namespace WuxiaSaveEditor
                 // the two list types, so at most one branch acts.
                 if (pgSave.SelectedGridItem.Parent.Value is Wuxia.RoutineProperties<Wuxia.NeigongProperty>)
                 {
-                    var neigongproperties = pgSave.SelectedGridItem.Parent.Value as Wuxia.RoutineProperties<Wuxia.NeigongProperty>;
+                    var neigongProperties = pgSave.SelectedGridItem.Parent.Value as Wuxia.RoutineProperties<Wuxia.NeigongProperty>;
                     // The inner art in use, m_iNeigongID, is protected in the same way.
                     if (routine.Id == _currentSaveObject["m_iNeigongID"].ToString())
                     {
@@ -222,7 +222,7 @@ namespace WuxiaSaveEditor
                     }
                     else if (_confirm("请再次确认是否要删除心法: " + routine.Name))
                     {
-                        neigongproperties.Remove(routine.JsonObject);
+                        neigongProperties.Remove(routine.JsonObject);
                         pgSave.Refresh();
                     }
                 }
@@ -231,28 +231,28 @@ namespace WuxiaSaveEditor
             if (pgSave.SelectedGridItem.PropertyDescriptor is Wuxia.ItemProperty)
             {
                 var item = pgSave.SelectedGridItem.PropertyDescriptor as Wuxia.ItemProperty;
-                var itemProErties = pgSave.SelectedGridItem.Parent.Value as Custom.ArrayTypeDescriptor<Wuxia.ItemProperty>;
+                var itemProperties = pgSave.SelectedGridItem.Parent.Value as Custom.ArrayTypeDescriptor<Wuxia.ItemProperty>;
                 // The confirmation shows the item's current count, read through GetValue(null).
                 if (_confirm(string.Format("请再次确认是否要删除物品: {0}[数量:{1}]", item.Name, item.GetValue(null))))
                 {
-                    itemProErties.Remove(item.JsonToken);
+                    itemProperties.Remove(item.JsonToken);
                     pgSave.Refresh();
                 }
             }
             if (pgSave.SelectedGridItem.PropertyDescriptor is Wuxia.TeamMemberProperty)
             {
-                var item = pgSave.SelectedGridItem.PropertyDescriptor as Wuxia.TeamMemberProperty;
-                var itemProErties = pgSave.SelectedGridItem.Parent.Value as Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
+                var member = pgSave.SelectedGridItem.PropertyDescriptor as Wuxia.TeamMemberProperty;
+                var teamProperties = pgSave.SelectedGridItem.Parent.Value as Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
                 // The first entry of the team array is treated as the player character and can
                 // never be removed. It is matched on the token's string form.
-                if (itemProErties.JsonArray[0].ToString() == item.JsonToken.ToString())
+                if (teamProperties.JsonArray[0].ToString() == member.JsonToken.ToString())
                 {
                     _message("猪脚不可能离队!");
                     return;
                 }
-                if (_confirm(string.Format("请再次确认是否要踢出队友: {0}", item.Name)))
+                if (_confirm(string.Format("请再次确认是否要踢出队友: {0}", member.Name)))
                 {
-                    itemProErties.Remove(item.JsonToken);
+                    teamProperties.Remove(member.JsonToken);
                     pgSave.Refresh();
                 }
             }
@@ -272,15 +272,15 @@ namespace WuxiaSaveEditor
             }
             if (pgSave.SelectedGridItem.Value is Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>)
             {
-                var TeamProperties = pgSave.SelectedGridItem.Value as Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
-                _addTeamMember(TeamProperties, Wuxia.TeamMemberSaveObject.GetAll());
+                var teamProperties = pgSave.SelectedGridItem.Value as Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
+                _addTeamMember(teamProperties, Wuxia.TeamMemberSaveObject.GetAll());
             }
             if (pgSave.SelectedGridItem.Value is Custom.ArrayTypeDescriptor<Wuxia.ItemProperty>)
             {
                 try
                 {
-                    var memberProperties = pgSave.SelectedGridItem.Value as Custom.ArrayTypeDescriptor<Wuxia.ItemProperty>;
-                    _addItem(memberProperties, Wuxia.ItemSaveObject.GetAll());
+                    var itemProperties = pgSave.SelectedGridItem.Value as Custom.ArrayTypeDescriptor<Wuxia.ItemProperty>;
+                    _addItem(itemProperties, Wuxia.ItemSaveObject.GetAll());
                 }
                 catch (Exception ex)
                 {
@@ -291,8 +291,8 @@ namespace WuxiaSaveEditor
             }
             if (pgSave.SelectedGridItem.Value is Custom.ArrayTypeDescriptor<Wuxia.TitleProperty>)
             {
-                var itemProperties = pgSave.SelectedGridItem.Value as Custom.ArrayTypeDescriptor<Wuxia.TitleProperty>;
-                _addTitle(itemProperties, Wuxia.TitleSaveObject.GetAll());
+                var titleProperties = pgSave.SelectedGridItem.Value as Custom.ArrayTypeDescriptor<Wuxia.TitleProperty>;
+                _addTitle(titleProperties, Wuxia.TitleSaveObject.GetAll());
             }
         }
 
@@ -319,8 +319,8 @@ namespace WuxiaSaveEditor
             }
             if (selected is Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>)
             {
-                var TeamProperties = selected as Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
-                _addTeamMember(TeamProperties, Wuxia.TeamMemberSaveObject.GetAllEx());
+                var teamProperties = selected as Custom.ArrayTypeDescriptor<Wuxia.TeamMemberProperty>;
+                _addTeamMember(teamProperties, Wuxia.TeamMemberSaveObject.GetAllEx());
             }
         }
 
@@ -362,13 +362,13 @@ namespace WuxiaSaveEditor
                     // the second shows the message.
                     if (routineProperties.JsonArray.FirstOrDefault(t => t.Value<int>("m_iNeigongID") == neigong.Id) != null)
                         _warning(string.Format("你已经学会[{0}],不能重复添加", neigong.Name));
-                    else if (routineProperties.JsonArray.Count < 99)
+                    else if (routineProperties.JsonArray.Count < Wuxia.NeigongSaveObject.MAX_NUM)
                     {
                         routineProperties.JsonArray.Add(neigong.ToJson(advanced));
                     }
                     else
                     {
-                        _message("功体心法最多只能" + 99 + "个,请删除一个再添加.");
+                        _message("功体心法最多只能" + Wuxia.NeigongSaveObject.MAX_NUM + "个,请删除一个再添加.");
                         break;
                     }
                 }
@@ -390,13 +390,13 @@ namespace WuxiaSaveEditor
                     // is 10, and the loop stops at the first pick over it.
                     if (team.JsonArray.FirstOrDefault(t => t.ToObject<int>() == member.Id) != null)
                         _warning(string.Format("[{0}]已经是你的队友了,不能重复添加", member.Name));
-                    else if (team.JsonArray.Count < 10)
+                    else if (team.JsonArray.Count < Wuxia.TeamMemberSaveObject.MAX_NUM)
                     {
                         team.JsonArray.Add(member.ToJson());
                     }
                     else
                     {
-                        _message("队友最多只能" + 10 + "个,请踢出一个再添加.");
+                        _message("队友最多只能" + Wuxia.TeamMemberSaveObject.MAX_NUM + "个,请踢出一个再添加.");
                         break;
                     }
                 }
@@ -405,7 +405,7 @@ namespace WuxiaSaveEditor
             form.Dispose();
         }
 
-        private void _addItem(Custom.ArrayTypeDescriptor<Wuxia.ItemProperty> team, Wuxia.ItemSaveObject[] data)
+        private void _addItem(Custom.ArrayTypeDescriptor<Wuxia.ItemProperty> items, Wuxia.ItemSaveObject[] data)
         {
             ItemForm form = new ItemForm();
             form.Text = "选择需要加入物品";
@@ -413,15 +413,15 @@ namespace WuxiaSaveEditor
             form.LoadList();
             if (form.ShowDialog(this) == DialogResult.OK)
             {
-                foreach (var member in form.GetSelectItems())
+                foreach (var item in form.GetSelectItems())
                 {
                     // Items are matched on _ItemDataNode.m_iItemID. An item already owned is
                     // refused rather than having its count raised.
-                    if (team.JsonArray.FirstOrDefault(t => t["_ItemDataNode"].Value<int>("m_iItemID") == member.Id) != null)
-                        _warning(string.Format("你已经拥有[{0}],不能重复添加", member.Name));
+                    if (items.JsonArray.FirstOrDefault(t => t["_ItemDataNode"].Value<int>("m_iItemID") == item.Id) != null)
+                        _warning(string.Format("你已经拥有[{0}],不能重复添加", item.Name));
                     else
                     {
-                        team.JsonArray.Add(member.ToJson());
+                        items.JsonArray.Add(item.ToJson());
                     }
                 }
                 pgSave.Refresh();
@@ -429,20 +429,20 @@ namespace WuxiaSaveEditor
             form.Dispose();
         }
 
-        private void _addTitle(Custom.ArrayTypeDescriptor<Wuxia.TitleProperty> team, Wuxia.TitleSaveObject[] data)
+        private void _addTitle(Custom.ArrayTypeDescriptor<Wuxia.TitleProperty> titles, Wuxia.TitleSaveObject[] data)
         {
             SelectForm form = new SelectForm();
             form.Text = "选择头衔";
             form.LoadList(data);
             if (form.ShowDialog(this) == DialogResult.OK)
             {
-                foreach (var member in form.GetSelectObjects<Wuxia.TitleSaveObject>())
+                foreach (var title in form.GetSelectObjects<Wuxia.TitleSaveObject>())
                 {
-                    if (team.JsonArray.FirstOrDefault(t => t.ToObject<int>() == member.Id) != null)
-                        _warning(string.Format("你已经获得[{0}]了,不能重复添加", member.Name));
+                    if (titles.JsonArray.FirstOrDefault(t => t.ToObject<int>() == title.Id) != null)
+                        _warning(string.Format("你已经获得[{0}]了,不能重复添加", title.Name));
                     else
                     {
-                        team.JsonArray.Add(member.ToJson());
+                        titles.JsonArray.Add(title.ToJson());
                     }
                 }
                 pgSave.Refresh();
