@@ -20,7 +20,7 @@ namespace WuxiaSaveEditor
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
             this.tscbSaveList = new System.Windows.Forms.ToolStripComboBox();
-            this.tsbCancal = new System.Windows.Forms.ToolStripButton();
+            this.tsbCancel = new System.Windows.Forms.ToolStripButton();
             this.tsbSave = new System.Windows.Forms.ToolStripButton();
             this.pgSave = new System.Windows.Forms.PropertyGrid();
             this.contextMenuRemove = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -42,7 +42,7 @@ namespace WuxiaSaveEditor
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripLabel1,
             this.tscbSaveList,
-            this.tsbCancal,
+            this.tsbCancel,
             this.tsbSave});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
@@ -66,18 +66,18 @@ namespace WuxiaSaveEditor
             this.tscbSaveList.Size = new System.Drawing.Size(370, 25);
             this.tscbSaveList.SelectedIndexChanged += new System.EventHandler(this.tscbSaveList_SelectedIndexChanged);
             // 
-            // tsbCancal
+            // tsbCancel
             // 
-            this.tsbCancal.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            this.tsbCancal.BackColor = System.Drawing.Color.FromArgb(255, 192, 192);
-            this.tsbCancal.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.tsbCancal.Enabled = false;
-            this.tsbCancal.Image = ((System.Drawing.Image)(resources.GetObject("tsbCancal.Image")));
-            this.tsbCancal.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsbCancal.Name = "tsbCancal";
-            this.tsbCancal.Size = new System.Drawing.Size(63, 22);
-            this.tsbCancal.Text = "重新加载";
-            this.tsbCancal.Click += new System.EventHandler(this.tsbCancal_Click);
+            this.tsbCancel.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            this.tsbCancel.BackColor = System.Drawing.Color.FromArgb(255, 192, 192);
+            this.tsbCancel.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.tsbCancel.Enabled = false;
+            this.tsbCancel.Image = ((System.Drawing.Image)(resources.GetObject("tsbCancel.Image")));
+            this.tsbCancel.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsbCancel.Name = "tsbCancel";
+            this.tsbCancel.Size = new System.Drawing.Size(63, 22);
+            this.tsbCancel.Text = "重新加载";
+            this.tsbCancel.Click += new System.EventHandler(this.tsbCancel_Click);
             // 
             // tsbSave
             // 
@@ -201,7 +201,7 @@ namespace WuxiaSaveEditor
         private System.Windows.Forms.ToolStripButton tsbSave;
         private System.Windows.Forms.ToolStripComboBox tscbSaveList;
         private System.Windows.Forms.ToolStripLabel toolStripLabel1;
-        private System.Windows.Forms.ToolStripButton tsbCancal;
+        private System.Windows.Forms.ToolStripButton tsbCancel;
         private System.Windows.Forms.ContextMenuStrip contextMenuRemove;
         private System.Windows.Forms.ToolStripMenuItem tsMenuItemRemove;
         private System.Windows.Forms.ToolStripMenuItem tsMenuItemAdd;

@@ -82,7 +82,7 @@ namespace WuxiaSaveEditor
                         tscbSaveList.Items.Add(file);
                     }
                 }
-                tsbCancal.Enabled = true;
+                tsbCancel.Enabled = true;
             }
             catch (Exception err)
             {
@@ -150,7 +150,7 @@ namespace WuxiaSaveEditor
             _loadSaveFile();
         }
 
-        private void tsbCancal_Click(object sender, EventArgs e)
+        private void tsbCancel_Click(object sender, EventArgs e)
         {
             // A reload rebuilds the list and clears the grid, so unsaved edits are lost.
             if (_confirm("是否确认放弃当前的所有修改,重新加载存盘文件列表?"))

@@ -107,11 +107,11 @@ namespace WuxiaSaveEditor.Tests
                 game.Load(0);
                 File.WriteAllText(game.IndexFile, File.ReadAllText(game.IndexFile).Replace("陈子安", "陈二"));
                 game.Confirm = false;
-                game.Field<ToolStripButton>("tsbCancal").PerformClick();
+                game.Field<ToolStripButton>("tsbCancel").PerformClick();
                 Assert.NotNull(game.Field<PropertyGrid>("pgSave").SelectedObject);
 
                 game.Confirm = true;
-                game.Field<ToolStripButton>("tsbCancal").PerformClick();
+                game.Field<ToolStripButton>("tsbCancel").PerformClick();
                 Assert.Null(game.Field<PropertyGrid>("pgSave").SelectedObject);
                 Assert.StartsWith("存盘文件#2 [陈二]", game.Field<ToolStripComboBox>("tscbSaveList").Items[1].ToString());
             }
