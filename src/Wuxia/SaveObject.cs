@@ -44,7 +44,7 @@ namespace WuxiaSaveEditor.Wuxia
             {
                 // Value<T> gives the type's default (null here, 0 for the int fields) when the key
                 // is absent.
-                return (_coreObject as JToken).Value<string>("m_strPlayerLastName");
+                return _coreObject.Value<string>("m_strPlayerLastName");
             }
             set
             {
@@ -58,7 +58,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<string>("m_strPlayerName");
+                return _coreObject.Value<string>("m_strPlayerName");
             }
             set
             {
@@ -72,7 +72,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<string>("m_PlayerIconID");
+                return _coreObject.Value<string>("m_PlayerIconID");
             }
             set
             {
@@ -86,7 +86,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<string>("m_strModelName");
+                return _coreObject.Value<string>("m_strModelName");
             }
             set
             {
@@ -99,7 +99,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<int>("m_iMoney");
+                return _coreObject.Value<int>("m_iMoney");
             }
             set
             {
@@ -113,7 +113,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<int>("m_iTalent1ID");
+                return _coreObject.Value<int>("m_iTalent1ID");
             }
             set
             {
@@ -127,7 +127,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<int>("m_iTalent2ID");
+                return _coreObject.Value<int>("m_iTalent2ID");
             }
             set
             {
@@ -141,7 +141,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<int>("m_iTalent3ID");
+                return _coreObject.Value<int>("m_iTalent3ID");
             }
             set
             {
@@ -155,7 +155,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<int>("m_iBattleDifficulty");
+                return _coreObject.Value<int>("m_iBattleDifficulty");
             }
             set
             {
@@ -170,7 +170,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<short>("m_iYear");
+                return _coreObject.Value<short>("m_iYear");
             }
             set
             {
@@ -180,7 +180,7 @@ namespace WuxiaSaveEditor.Wuxia
                     throw new Exception("年份数字必须大于0");
                 // Only a real change writes anything. Re-entering the same year leaves m_iPlayBout
                 // untouched.
-                if ((_coreObject as JToken).Value<short>("m_iYear") != value)
+                if (_coreObject.Value<short>("m_iYear") != value)
                 {
                     _coreObject["m_iYear"] = value;
                     // Any date change resets m_iPlayBout to 1.
@@ -194,7 +194,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<short>("m_iMonth");
+                return _coreObject.Value<short>("m_iMonth");
             }
             set
             {
@@ -202,7 +202,7 @@ namespace WuxiaSaveEditor.Wuxia
                 if (value < 1 || value > 12)
                     throw new Exception("月份必须在1-12之间");
 
-                if ((_coreObject as JToken).Value<short>("m_iMonth") != value)
+                if (_coreObject.Value<short>("m_iMonth") != value)
                 {
                     _coreObject["m_iMonth"] = value;
                     // Integer division maps months 1-3 to 0, 4-6 to 1, 7-9 to 2 and 10-12 to 3.
@@ -219,7 +219,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<int>("m_iMonthInterval");
+                return _coreObject.Value<int>("m_iMonthInterval");
             }
             set
             {
@@ -233,7 +233,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<int>("m_iNowTime");
+                return _coreObject.Value<int>("m_iNowTime");
             }
             set
             {
@@ -256,7 +256,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<short>("m_iAttack");
+                return _coreObject.Value<short>("m_iAttack");
             }
             set
             {
@@ -269,7 +269,7 @@ namespace WuxiaSaveEditor.Wuxia
         {
             get
             {
-                return (_coreObject as JToken).Value<short>("m_iDefense");
+                return _coreObject.Value<short>("m_iDefense");
             }
             set
             {

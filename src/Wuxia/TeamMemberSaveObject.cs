@@ -15,7 +15,7 @@ namespace WuxiaSaveEditor.Wuxia
         public JValue ToJson()
         {
             // Written as a JSON integer, matching the numeric ids in m_teamMemberList.
-            return new JValue((long)Id);
+            return new JValue(Id);
         }
         public override string ToString()
         {

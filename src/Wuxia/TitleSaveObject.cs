@@ -13,7 +13,7 @@ namespace WuxiaSaveEditor.Wuxia
         public string Name { get; set; }
         public JValue ToJson()
         {
-            return new JValue((long)Id);
+            return new JValue(Id);
         }
         public override string ToString()
         {
