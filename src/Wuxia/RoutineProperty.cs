@@ -39,15 +39,11 @@ namespace WuxiaSaveEditor.Wuxia
             }
             set
             {
-                short values;
-                if (short.TryParse(value.ToString(), out values))
-                {
-                    // A level outside 1 to 10 throws, and the stored level is left as it was.
-                    if (values >= 1 && values <= 10)
-                        _coreProperty["m_iLV"] = values;
-                    else
-                        throw new Exception("等级必须为1-10");
-                }
+                // A level outside 1 to 10 throws, and the stored level is left as it was.
+                if (value >= 1 && value <= 10)
+                    _coreProperty["m_iLV"] = value;
+                else
+                    throw new Exception("等级必须为1-10");
             }
         }
 
