@@ -71,8 +71,8 @@ namespace WuxiaSaveEditor.Wuxia
                 values = new List<string[]>();
                 foreach (string s in data)
                 {
-                    string[] cs = s.Split(new char[] { '\t' });
-                    values.Add(cs);
+                    string[] columns = s.Split(new char[] { '\t' });
+                    values.Add(columns);
                 }
                 _cache.Add(name, values);
             }

@@ -97,8 +97,8 @@ namespace WuxiaSaveEditor.Wuxia
             {
                 if (!string.IsNullOrEmpty(_propertyNames[i]))
                 {
-                    CustomTypeDescriptor<HeroProperty> hpptd = new CustomTypeDescriptor<HeroProperty>(new HeroProperty((JObject)JsonArray[i]), _propertyNames[i], null);
-                    properties.Add(hpptd);
+                    CustomTypeDescriptor<HeroProperty> row = new CustomTypeDescriptor<HeroProperty>(new HeroProperty((JObject)JsonArray[i]), _propertyNames[i], null);
+                    properties.Add(row);
                 }
             }
 

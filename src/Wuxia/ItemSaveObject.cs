@@ -47,39 +47,39 @@ namespace WuxiaSaveEditor.Wuxia
             // and each "(npc,value)" on parens and commas, e.g. "(1,5)*(2,3)" gives two entries.
             if (_data[28].Length > 1)
             {
-                string[] parms1 = _data[28].Split(new char[] { '*' });
-                foreach (string s in parms1)
+                string[] npcLikes = _data[28].Split(new char[] { '*' });
+                foreach (string s in npcLikes)
                 {
                     JObject jo = new JObject();
-                    string[] parms2 = s.Split(splits, StringSplitOptions.RemoveEmptyEntries);
-                    jo["m_iNpcID"] = int.Parse(parms2[0]);
-                    jo["m_iValue"] = int.Parse(parms2[1]);
+                    string[] npcLike = s.Split(splits, StringSplitOptions.RemoveEmptyEntries);
+                    jo["m_iNpcID"] = int.Parse(npcLike[0]);
+                    jo["m_iValue"] = int.Parse(npcLike[1]);
                     npcList.Add(jo);
                 }
             }
             item.Add("m_strNpcLikeList", npcList);
-            JArray usList = new JArray();
-            string[] ss = _data[29].Split(splits, StringSplitOptions.RemoveEmptyEntries);
+            JArray useLimits = new JArray();
+            string[] useLimit = _data[29].Split(splits, StringSplitOptions.RemoveEmptyEntries);
             // A use limit is added only when the cell holds exactly three numbers.
-            if (ss.Length == 3)
+            if (useLimit.Length == 3)
             {
                 JObject jo = new JObject();
-                jo["m_iType"] = int.Parse(ss[0]);
-                jo["m_iInde"] = int.Parse(ss[1]);
-                jo["m_iValue"] = int.Parse(ss[2]);
-                usList.Add(jo);
+                jo["m_iType"] = int.Parse(useLimit[0]);
+                jo["m_iInde"] = int.Parse(useLimit[1]);
+                jo["m_iValue"] = int.Parse(useLimit[2]);
+                useLimits.Add(jo);
             }
-            item.Add("m_UseLimitNodeList", usList);
+            item.Add("m_UseLimitNodeList", useLimits);
             JArray items = new JArray();
             // Three effect groups of four columns each: 13–16, 17–20 and 21–24. A group whose type
             // column is not above zero is skipped.
             for (int i = 13; i <= 21; i += 4)
             {
-                int ia = int.Parse(_data[i]);
-                if (ia > 0)
+                int effectType = int.Parse(_data[i]);
+                if (effectType > 0)
                 {
                     JObject itemObj = new JObject();
-                    itemObj["m_iItemType"] = ia;
+                    itemObj["m_iItemType"] = effectType;
                     itemObj["m_iRecoverType"] = int.Parse(_data[i + 1]);
                     itemObj["m_iValue"] = int.Parse(_data[i + 2]);
                     itemObj["m_iMsgID"] = int.Parse(_data[i + 3]);

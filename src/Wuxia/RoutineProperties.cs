@@ -26,11 +26,11 @@ namespace WuxiaSaveEditor.Wuxia
             {
                 // T must have a public constructor that takes a JObject, or Activator throws
                 // MissingMethodException.
-                T objC = Activator.CreateInstance(typeof(T), new object[] { jo }) as T;
+                T routine = Activator.CreateInstance(typeof(T), new object[] { jo }) as T;
                 // The row label comes from the skill's own name; the tooltip joins the delete hint
                 // with this list's name.
-                CustomTypeDescriptor<T> ctd = new CustomTypeDescriptor<T>(objC, objC.Name, "点击右键删除这个"+_name);
-                properties.Add(ctd);
+                CustomTypeDescriptor<T> row = new CustomTypeDescriptor<T>(routine, routine.Name, "点击右键删除这个"+_name);
+                properties.Add(row);
             }
             return new PropertyDescriptorCollection(properties.ToArray());
         }

@@ -17,9 +17,9 @@ namespace WuxiaSaveEditor.Wuxia
         {
             // Only TeamMember is searched here, so an id found only in TeamMemberEx shows its name
             // with an empty value.
-            var title = GameData.TeamMember.FirstOrDefault(s => s[0] == JsonToken.ToString());
-            if (title != null)
-                return title[2];
+            var member = GameData.TeamMember.FirstOrDefault(s => s[0] == JsonToken.ToString());
+            if (member != null)
+                return member[2];
             else
                 return "";
         }
@@ -40,9 +40,9 @@ namespace WuxiaSaveEditor.Wuxia
         }
         static string _getName(string id)
         {
-            var title = GameData.TeamMember.Concat(GameData.TeamMemberEx).FirstOrDefault(s => s[0] == id);
-            if (title != null)
-                return title[1];
+            var member = GameData.TeamMember.Concat(GameData.TeamMemberEx).FirstOrDefault(s => s[0] == id);
+            if (member != null)
+                return member[1];
             else
                 return "猪脚";
         }
