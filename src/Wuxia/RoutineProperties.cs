@@ -1,43 +1,39 @@
-using System;
 using WuxiaSaveEditor.Custom;
 using Newtonsoft.Json.Linq;
-using System.ComponentModel;
 using System.Collections.Generic;
+using System.ComponentModel;
 
-namespace WuxiaSaveEditor.Wuxia
-{
-    /// <summary>
-    /// Lists every skill in the array as an expandable grid row.
-    /// </summary>
-    public class RoutineProperties<T> : ArrayTypeDescriptor<CustomTypeDescriptor<T>> where T:RoutineBaseProperty
-    {
-        private string _name;
+namespace WuxiaSaveEditor.Wuxia {
+    public class RoutineProperties : ArrayTypeDescriptor<CustomTypeDescriptor<RoutineProperty>> {
 
-        public RoutineProperties(JArray coreProperties, string name): base(coreProperties,"")
-        {
-            _name = name;
+        private string _propertyName;
+
+        public RoutineProperties(JArray coreProperties,
+            string name,
+            string propertyName)
+            : base(coreProperties, name) {
+
+            _propertyName = propertyName;
         }
 
-        public override PropertyDescriptorCollection GetProperties()
-        {
-            List<PropertyDescriptor> properties = new List<PropertyDescriptor>();
-            // Every array element must be a JObject, or the cast throws InvalidCastException.
-            foreach (JObject jo in JsonArray)
-            {
-                // T must have a public constructor that takes a JObject, or Activator throws
-                // MissingMethodException.
-                T routine = Activator.CreateInstance(typeof(T), new object[] { jo }) as T;
-                // The row label comes from the skill's own name; the tooltip joins the delete hint
-                // with this list's name.
-                CustomTypeDescriptor<T> row = new CustomTypeDescriptor<T>(routine, routine.Name, "点击右键删除这个"+_name);
-                properties.Add(row);
+        /// <summary>
+        /// Rebuilt from the current array on every call.
+        /// </summary>
+        public override PropertyDescriptorCollection GetProperties() {
+
+            List<PropertyDescriptor> arr = new List<PropertyDescriptor>();
+            // Every element must be a JSON object, or this cast throws.
+            foreach (JObject routineItem in JsonArray) {
+                // Each entry is labelled by its _propertyName field, so an entry without that
+                // field throws here.
+                var typeDescriptorItem =
+                       new CustomTypeDescriptor<RoutineProperty>(new RoutineProperty(routineItem), //具体一个类型的属性
+                           routineItem[_propertyName].ToString(),
+                           "点击右键删除这个武功心法");
+                arr.Add(typeDescriptorItem);
             }
-            return new PropertyDescriptorCollection(properties.ToArray());
-        }
 
-        public override string ToString()
-        {
-            return _name;
+            return new PropertyDescriptorCollection(arr.ToArray());
         }
     }
 }
