@@ -68,7 +68,7 @@ namespace WuxiaSaveEditor.Wuxia
         [Category("1.基本属性")]
         [DisplayName("玩家头像")]
         [TypeConverter(typeof(PlayerIconTypeConverter))]
-        public string PlayIcon
+        public string PlayerIcon
         {
             get
             {

@@ -8,8 +8,8 @@ namespace WuxiaSaveEditor.Wuxia
         {
             // Keeps only rows whose column 1 is "1". short.Parse normalises the id text and throws
             // on non-numeric ids.
-            foreach (var text in GameData.TalentData.Where(s => s[1] == "1").Select(s => new { Key = short.Parse(s[0]), Text = s[2] }).ToArray())
-                _dic.Add(text.Key.ToString(), text.Text);
+            foreach (var talent in GameData.TalentData.Where(s => s[1] == "1").Select(s => new { Key = short.Parse(s[0]), Text = s[2] }).ToArray())
+                _dic.Add(talent.Key.ToString(), talent.Text);
         }
     }
 }

@@ -7,8 +7,8 @@ namespace WuxiaSaveEditor.Wuxia
         public Talent2TypeConverter()
         {
             // Same as Talent1TypeConverter, but filters rows of talent slot "2".
-            foreach (var text in GameData.TalentData.Where(s => s[1] == "2").Select(s => new { Key = short.Parse(s[0]), Text = s[2] }).ToArray())
-                _dic.Add(text.Key.ToString(), text.Text);
+            foreach (var talent in GameData.TalentData.Where(s => s[1] == "2").Select(s => new { Key = short.Parse(s[0]), Text = s[2] }).ToArray())
+                _dic.Add(talent.Key.ToString(), talent.Text);
         }
     }
 }
